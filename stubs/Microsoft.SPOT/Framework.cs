@@ -32,10 +32,7 @@ namespace Microsoft.SPOT
         /// </summary>
         public static int Random(int max)
         {
-            lock (generator)
-            {
-                return generator.Next(max);
-            }
+            return generator.Next(max);
         }
     }
 
