@@ -72,9 +72,9 @@ namespace PrilaDex.Tests
             new MXS().RunLcdTest(new Bitmap(320, 240), pin);
             using (SKBitmap lcd = SKBitmap.Decode("lcd.png"))
             {
-                SKColor colour = new SKColor((byte)r, (byte)g, (byte)b);
-                Assert.True(Count(lcd, colour, 0, 0, 320, 240) > 0);
-                Assert.Equal(Count(lcd, colour, 0, 0, 320, 240), 320 * 240 - Count(lcd, SKColors.Black, 0, 0, 320, 240));
+                int painted = Count(lcd, new SKColor((byte)r, (byte)g, (byte)b), 0, 0, 320, 240);
+                Assert.True(painted > 0);
+                Assert.Equal(320 * 240 - Count(lcd, SKColors.Black, 0, 0, 320, 240), painted);
             }
         }
 
