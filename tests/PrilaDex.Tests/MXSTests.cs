@@ -52,8 +52,11 @@ namespace PrilaDex.Tests
                 board.WaitFor(delegate() { return board.Serial.Contains("red"); }, "the red sentence");
                 board.Press(49);
                 board.WaitFor(delegate() { return board.Serial.Contains("blue"); }, "the blue sentence");
+                // Each press lets go of the button before it, after the loop handled that press.
+                board.Press(41);
+                board.WaitFor(delegate() { return board.Serial.Contains("white"); }, "the white sentence");
 
-                Assert.Equal("A red circle is painted to the display.  A blue circle is painted to the display.  ", board.Serial);
+                Assert.Equal("A red circle is painted to the display.  A blue circle is painted to the display.  A white circle is painted to the display.  ", board.Serial);
                 using (SKBitmap lcd = board.Lcd())
                 {
                     Assert.True(Count(lcd, new SKColor(255, 15, 0), 0, 0, 320, 240) > 0);

@@ -115,43 +115,43 @@ namespace PrilaDex
             // The number cast to Cpu.Pin is also the key that RunLcdTest and RunComTest switch on,
             // so a pin change here must be made in both switch statements and in the matching loop
             // block.
-            ipButton0 = new InterruptPort((Cpu.Pin)41, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton0 = new InterruptPort((Cpu.Pin)41, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton0.OnInterrupt += new GPIOInterruptEventHandler(ipButton0_OnInterrupt);
 
             ////////////////////////////////////////////   Button 1
-            ipButton1 = new InterruptPort((Cpu.Pin)49, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton1 = new InterruptPort((Cpu.Pin)49, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton1.OnInterrupt += new GPIOInterruptEventHandler(ipButton1_OnInterrupt);
 
             ////////////////////////////////////////////   Button 2
-            ipButton2 = new InterruptPort((Cpu.Pin)48, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton2 = new InterruptPort((Cpu.Pin)48, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton2.OnInterrupt += new GPIOInterruptEventHandler(ipButton2_OnInterrupt);
 
             ////////////////////////////////////////////   Button 3
-            ipButton3 = new InterruptPort((Cpu.Pin)43, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton3 = new InterruptPort((Cpu.Pin)43, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton3.OnInterrupt += new GPIOInterruptEventHandler(ipButton3_OnInterrupt);
 
             ////////////////////////////////////////////   Button 4
-            ipButton4 = new InterruptPort((Cpu.Pin)40, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton4 = new InterruptPort((Cpu.Pin)40, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton4.OnInterrupt += new GPIOInterruptEventHandler(ipButton4_OnInterrupt);
 
             ////////////////////////////////////////////   Button 5
-            ipButton5 = new InterruptPort((Cpu.Pin)42, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton5 = new InterruptPort((Cpu.Pin)42, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton5.OnInterrupt += new GPIOInterruptEventHandler(ipButton5_OnInterrupt);
 
             ////////////////////////////////////////////   Button 6
-            ipButton6 = new InterruptPort((Cpu.Pin)44, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton6 = new InterruptPort((Cpu.Pin)44, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton6.OnInterrupt += new GPIOInterruptEventHandler(ipButton6_OnInterrupt);
 
             ////////////////////////////////////////////   Button 7
-            ipButton7 = new InterruptPort((Cpu.Pin)45, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton7 = new InterruptPort((Cpu.Pin)45, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton7.OnInterrupt += new GPIOInterruptEventHandler(ipButton7_OnInterrupt);
 
             ////////////////////////////////////////////   Button 8
-            ipButton8 = new InterruptPort((Cpu.Pin)46, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton8 = new InterruptPort((Cpu.Pin)46, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton8.OnInterrupt += new GPIOInterruptEventHandler(ipButton8_OnInterrupt);
 
             ////////////////////////////////////////////   Button 9
-            ipButton9 = new InterruptPort((Cpu.Pin)47, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeBoth);
+            ipButton9 = new InterruptPort((Cpu.Pin)47, false, Port.ResistorMode.PullUp, Port.InterruptMode.InterruptEdgeLow);
             ipButton9.OnInterrupt += new GPIOInterruptEventHandler(ipButton9_OnInterrupt);
 
             // Setup is done from here on. The loop below runs until the board is reset.

@@ -1,5 +1,6 @@
 // Stand-in for the board's framework (Microsoft.SPOT.Hardware): the button panel on the GPIO pins
-// is the program's standard input, where a line holding a pin number presses that pin's button.
+// is the program's standard input, where a line holding a pin number presses that pin's button and
+// holds it down until the next such line.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -40,7 +41,7 @@ namespace Microsoft.SPOT.Hardware
     public delegate void GPIOInterruptEventHandler(Cpu.Pin port, bool state, TimeSpan time);
 
     /// <summary>
-    /// A GPIO input that raises OnInterrupt when its button is pressed.
+    /// A GPIO input that raises OnInterrupt on the edges its interrupt mode asks for.
     /// </summary>
     public class InterruptPort : Port
     {
@@ -48,6 +49,7 @@ namespace Microsoft.SPOT.Hardware
         private static Thread panel;
 
         private readonly Cpu.Pin pin;
+        private readonly InterruptMode interruptMode;
 
         public event GPIOInterruptEventHandler OnInterrupt;
 
@@ -57,6 +59,7 @@ namespace Microsoft.SPOT.Hardware
         public InterruptPort(Cpu.Pin pin, bool glitchFilter, ResistorMode resistorMode, InterruptMode interruptMode)
         {
             this.pin = pin;
+            this.interruptMode = interruptMode;
             lock (ports)
             {
                 ports.Add(this);
@@ -70,11 +73,13 @@ namespace Microsoft.SPOT.Hardware
         }
 
         /// <summary>
-        /// Reads standard input until it ends. A line holding a pin number raises OnInterrupt on
-        /// each port made for that pin; any other line is passed over.
+        /// Reads standard input until it ends. A line holding a pin number lets go of the button
+        /// held since the last such line, then presses the buttons made for that pin; any other
+        /// line is passed over.
         /// </summary>
         private static void ReadPanel()
         {
+            List<InterruptPort> held = new List<InterruptPort>();
             string line;
             while ((line = Console.In.ReadLine()) != null)
             {
@@ -83,20 +88,30 @@ namespace Microsoft.SPOT.Hardware
                 {
                     continue;
                 }
-                List<InterruptPort> pressed;
+                // A release lets the pulled-up line go high again.
+                Raise(held, true);
                 lock (ports)
                 {
-                    pressed = ports.FindAll(delegate(InterruptPort port) { return (int)port.pin == number; });
+                    held = ports.FindAll(delegate(InterruptPort port) { return (int)port.pin == number; });
                 }
-                TimeSpan sinceStart = DateTime.Now - Process.GetCurrentProcess().StartTime;
-                foreach (InterruptPort port in pressed)
+                // A press pulls the pulled-up line low.
+                Raise(held, false);
+            }
+        }
+
+        /// <summary>
+        /// Raises OnInterrupt on each port whose interrupt mode takes an edge to the new state.
+        /// </summary>
+        private static void Raise(List<InterruptPort> buttons, bool state)
+        {
+            TimeSpan sinceStart = DateTime.Now - Process.GetCurrentProcess().StartTime;
+            InterruptMode edge = state ? InterruptMode.InterruptEdgeHigh : InterruptMode.InterruptEdgeLow;
+            foreach (InterruptPort port in buttons)
+            {
+                GPIOInterruptEventHandler handler = port.OnInterrupt;
+                if (handler != null && (port.interruptMode == edge || port.interruptMode == InterruptMode.InterruptEdgeBoth))
                 {
-                    GPIOInterruptEventHandler handler = port.OnInterrupt;
-                    if (handler != null)
-                    {
-                        // A press pulls the pulled-up line low.
-                        handler(port.pin, false, sinceStart);
-                    }
+                    handler(port.pin, state, sinceStart);
                 }
             }
         }
