@@ -25,8 +25,8 @@ namespace PrilaDex
         const int Baud115200 = (int)SerialPort.BaudRate.Baud115200;
 
         // port resistor states
-        const int PullDown = 1;
-        const int PullUp = 2;
+        const int PullDown = (int)Port.ResistorMode.PullDown;
+        const int PullUp = (int)Port.ResistorMode.PullUp;
 
         /// <summary>
         /// These flags are static because the interrupt handlers are static. Each flag is set by
@@ -90,9 +90,8 @@ namespace PrilaDex
             {
                 Debug.Print("Setting up serial port");
 
-                SerialPort.Configuration configuration = null;
                 // The third argument turns off hardware flow control on COM1 at 115200 baud.
-                configuration = new SerialPort.Configuration(SerialPort.Serial.COM1, SerialPort.BaudRate.Baud115200, false);
+                SerialPort.Configuration configuration = new SerialPort.Configuration(SerialPort.Serial.COM1, SerialPort.BaudRate.Baud115200, false);
 
                 COM = new SerialPort(configuration);
             }
