@@ -14,7 +14,8 @@ namespace Microsoft.SPOT.Hardware.FreescaleMXSDemo
         /// P2-10 => SPI1.SCLK
         /// J3-10 => SPI1.SS_n
         /// </summary>
-        public const global::Microsoft.SPOT.Hardware.SPI.SPI_module SPI1 = global::Microsoft.SPOT.Hardware.SPI.SPI_module.SPI1;    }
+        public const global::Microsoft.SPOT.Hardware.SPI.SPI_module SPI1 = global::Microsoft.SPOT.Hardware.SPI.SPI_module.SPI1;
+    }
 
     //
     // Summary:
